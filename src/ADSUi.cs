@@ -1,0 +1,5 @@
+public static class ADSUi {
+	public static void ForceCloseNewProjectView() {
+		ViewModel.UI.NewProjectView.IsVisible = false;
+	}
+}

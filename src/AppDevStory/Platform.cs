@@ -1,0 +1,5 @@
+namespace AppDevStory {
+	public class Platform {
+		public string Name { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+public class OnGoldChangedEvent : GameEvent {
+	public readonly int amount;
+
+	public OnGoldChangedEvent(int amount) {
+		this.amount = amount;
+	}
+}
