@@ -1342,7 +1342,7 @@ public class GameStatusHackathons : MonoBehaviour
 		{
 			for (int i = 0; i < hackerLevel.Length ; i++)
 			{
-				if(GameStatusHackathons.instance.hackerLevel <= hackerLevel[i])
+				if(GameStatusHackathons.instance.hackerLevel <= hackerLevel[i] && i < qualityGoodToWin.Length)
 				{
 					return qualityGoodToWin[i];
 				}
