@@ -98,4 +98,21 @@ public class HackathonTests {
 		
 		Assert.True(ViewModel.UI.HackathonResultView.IsVisible);
 	}
+
+	[Fact]
+	public void aDisastrousPitchFiresThePitcher() {
+		NewGame.start();
+		var hacks = GameStatusHackathons.instance;
+		var office = GameStatus.instance.currentOfficeScript;
+		hacks.startHackathon();
+		BodyScript pitcher = office.employees[0];
+		hacks.pitcher = pitcher;
+		hacks.resultPitch = -1001;
+		
+		hacks.stopHackathonIfRequired();
+		
+		Assert.DoesNotContain(pitcher, office.employees);
+		Assert.True(pitcher == null);
+		Assert.Contains(Localization.Get("hack_result_pitcher_fired"), ViewModel.UI.HackathonResultView.Lines);
+	}
 }
