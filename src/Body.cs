@@ -17,11 +17,15 @@ public class Body {
 		sound += effect.sound;
 	}
 
+	public int skillTotal() {
+		return programming + concept + art + sound;
+	}
+
 	/// <summary>
 	/// One star for each 100 skill points.
 	/// </summary>
 	public int starLevel() {
-		return (programming + concept + art + sound) / 100;
+		return skillTotal() / 100;
 	}
 
 	public int getMaxDesign() {

@@ -16,7 +16,7 @@ public class DevEngine {
 	public void estimateProject() {
 		long skills = 0;
 		foreach(var employee in office.employees) {
-			skills += employee.Body.programming + employee.Body.concept + employee.Body.art + employee.Body.sound;
+			skills += employee.Body.skillTotal();
 		}
 		currentProject.quality = skills * currentProject.expireIntervalHours;
 	}
