@@ -1601,7 +1601,7 @@ public class GameStatusHackathons : MonoBehaviour
 		{
 			GameStatus.instance.analyticsHackathonBoostIdeaUsed();
 			
-			Events.instance.Raise(new OnMoneyChangedEvent(-priceForHackSpeedUp()));
+			Events.instance.Raise(new OnMoneyChangedEvent(-priceForIdeaXpSpeedUp()));
 			
 			ideaXp = ideaXp + 1;
 			
@@ -1615,7 +1615,7 @@ public class GameStatusHackathons : MonoBehaviour
 		{
 			GameStatus.instance.analyticsHackathonBoostPitchUsed();
 			
-			Events.instance.Raise(new OnMoneyChangedEvent(-priceForHackSpeedUp()));
+			Events.instance.Raise(new OnMoneyChangedEvent(-priceForPitchXpSpeedUp()));
 			
 			pitchXp = pitchXp+1;
 			

@@ -21,12 +21,15 @@ public class SpeedUpAndPromoCodeTests {
 	}
 
 	[Fact]
-	public void theIdeaAndPitchBoostsEachAddOneXp() {
+	public void theIdeaAndPitchBoostsEachAddOneXpForTheirOwnPrices() {
 		NewGame.start();
+		int price = GameStatusHackathons.instance.priceForIdeaXpSpeedUp() + GameStatusHackathons.instance.priceForPitchXpSpeedUp();
 		
 		buySpeedUp("speedUpIdea");
 		buySpeedUp("speedUpPitch");
 		
+		Assert.Equal(10000 - price, GameStatus.instance.money);
+		Assert.Equal(100 - price, GameStatus.instance.gold);
 		Assert.Equal(1, GameStatusHackathons.instance.ideaXp);
 		Assert.Equal(1, GameStatusHackathons.instance.pitchXp);
 		Assert.Equal(Localization.Get("hack_team_pitch_xp").Replace("{0}", "1"), ViewModel.UI.HackathonsView.PitchXp);
