@@ -265,8 +265,7 @@ public class GameStatusExits : MonoBehaviour {
 			PopulateFromSave(gsve);
 			return true;
 		}
-		// The file path reports success even when nothing was loaded, unlike the web path.
-		return true;
+		return false;
 	}
 	
 }

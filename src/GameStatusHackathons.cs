@@ -724,14 +724,21 @@ public class GameStatusHackathons : MonoBehaviour
 		
 		resultPitch = resultPitch+dif;
 		
+		if(dif>0)
+		{
+			orangeGoodPressed++;
+		}
+		else if(dif<0)
+		{
+			orangeBadPressed++;
+		}
+		
 		updatePitchResult();
 		
 		if(pitcher!=null)
 		{
 			if(dif>0)
 			{
-				orangeGoodPressed++;
-				
 				pitcher.agree();
 				pitcher.beHappy();
 				
@@ -739,8 +746,6 @@ public class GameStatusHackathons : MonoBehaviour
 			}
 			else if(dif<0)
 			{
-				orangeBadPressed++;
-				
 				pitcher.disagree();
 				pitcher.beSad();
 				
@@ -1072,8 +1077,8 @@ public class GameStatusHackathons : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The web path returns false when nothing was saved and keeps the stored tier. The file path
-	/// always returns true and recomputes tier and XP threshold from the restored hacker level.
+	/// Returns false when nothing was saved. The web path keeps the stored tier. The file path
+	/// recomputes tier and XP threshold from the restored hacker level.
 	/// </summary>
 	public bool load()
 	{
@@ -1102,7 +1107,7 @@ public class GameStatusHackathons : MonoBehaviour
 			
 		hackathonLevel = rules.getHackLevel();
 		hackerXpToNextLevel = rules.getHackerXpToNextLevel();
-	    return true;
+	    return save != null;
 	  }
 	}
 
@@ -1273,7 +1278,7 @@ public class GameStatusHackathons : MonoBehaviour
 				}
 			}
 			
-			return 50;
+			return maxIdeaLevel[maxIdeaLevel.Length-1];
 		}
 		
 		/// <summary>

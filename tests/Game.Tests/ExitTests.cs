@@ -54,8 +54,8 @@ public class ExitTests {
 	public void bothStatusClassesSurviveASaveAndLoad(bool webPlayer) {
 		NewGame.emptyScene();
 		Application.isWebPlayer = webPlayer;
-		Assert.Equal(!webPlayer, GameStatusExits.instance.load());
-		Assert.Equal(!webPlayer, GameStatusHackathons.instance.load());
+		Assert.False(GameStatusExits.instance.load());
+		Assert.False(GameStatusHackathons.instance.load());
 		GameStatusExits.instance.exits.Add(400000);
 		GameStatusExits.instance.moves = 3;
 		GameStatusHackathons.instance.hackerLevel = 12;
