@@ -340,25 +340,25 @@ public class GameStatusHackathons : MonoBehaviour
 			
 			// resultProjectPower must be set before getScore, because the realization part reads
 			// it.
-			float ideaRate = getPitchRate();
+			float pitchRate = getPitchRate();
 			
-			resultUserScore = ideaRate;
+			resultUserScore = pitchRate;
 			
 			resultScore = getScore();
 			
-			trainIfPitchIsGood(ideaRate);
+			trainIfPitchIsGood(pitchRate);
 			
 			// The multiplier is hackerLevel / 8, never below 1. At level 16 it is 2, so a pitch
 			// rate of 6.5 and a score of 7.2 add 13 + 14 XP.
-			float multipler = hackerLevel/8f; 
-			if(multipler<1)
+			float multiplier = hackerLevel/8f; 
+			if(multiplier<1)
 			{
-				multipler = 1;
+				multiplier = 1;
 			}
 			
-			resultXp = resultXp+(int)(resultUserScore*multipler);
+			resultXp = resultXp+(int)(resultUserScore*multiplier);
 			
-			resultXp = resultXp+(int)(resultScore*multipler);
+			resultXp = resultXp+(int)(resultScore*multiplier);
 			
 			determinePosition();
 			
@@ -482,14 +482,14 @@ public class GameStatusHackathons : MonoBehaviour
 	{
 		nextHackPrice = rules.getPriceOfHack();
 		
-		int gemsImproveStrongMin = GameStatus.instance.energy / r.Next(5, 20);
-		if( gemsImproveStrongMin < 1 )
+		int priceGold = GameStatus.instance.energy / r.Next(5, 20);
+		if( priceGold < 1 )
 		{
-			gemsImproveStrongMin = 1;
+			priceGold = 1;
 		}
 		
 		nextHackPrize = rules.getHackPrize();
-		nextHackPriceGold = nextHackPrice>0?gemsImproveStrongMin:0; 
+		nextHackPriceGold = nextHackPrice>0?priceGold:0; 
 	}
 	
 	private float getScore()
@@ -506,23 +506,23 @@ public class GameStatusHackathons : MonoBehaviour
 	/// </summary>
 	private float getPitchRate()
 	{
-		int avgPitchPoints = greenPressed*2 + orangeGoodPressed - orangeBadPressed - redPressed*2;
+		int pitchPoints = greenPressed*2 + orangeGoodPressed - orangeBadPressed - redPressed*2;
 		
-		float pitchAvgValue = 99f/200;
+		float pointValue = 99f/200;
 		
-		float avgRate = avgPitchPoints * pitchAvgValue;
+		float rate = pitchPoints * pointValue;
 		
-		if( avgRate < 0 )
+		if( rate < 0 )
 		{
-			avgRate = 0;
+			rate = 0;
 		}
 		
-		if( avgRate > 9.9f )
+		if( rate > 9.9f )
 		{
-			avgRate = 9.9f;
+			rate = 9.9f;
 		}
 		
-		return avgRate;
+		return rate;
 	}
 	
 	public void showIdeas()
@@ -1211,9 +1211,9 @@ public class GameStatusHackathons : MonoBehaviour
 		/// </summary>
 		public float getRealizationScore()
 		{
-			float avgCoefficient = getScoreToWin();
-			float avgProjectScore = 3.3f / avgCoefficient;
-			float realization = avgProjectScore * GameStatusHackathons.instance.resultProjectPower;
+			float scoreToWin = getScoreToWin();
+			float scorePerPower = 3.3f / scoreToWin;
+			float realization = scorePerPower * GameStatusHackathons.instance.resultProjectPower;
 			if(realization>3.3f)
 			{
 				realization = 3.3f;
@@ -1232,20 +1232,20 @@ public class GameStatusHackathons : MonoBehaviour
 		/// </summary>
 		public float getIdeaScore()
 		{
-			float avgCoefficient = getMaxIdeaLevel();
-			float avgIdeaScore = 3.3f / avgCoefficient;
-			float idea = avgIdeaScore * (GameStatusHackathons.instance.currentIdea != null ? GameStatusHackathons.instance.currentIdea.Value : 0);
-			if(idea>3.3f)
+			float maxLevel = getMaxIdeaLevel();
+			float scorePerValue = 3.3f / maxLevel;
+			float score = scorePerValue * (GameStatusHackathons.instance.currentIdea != null ? GameStatusHackathons.instance.currentIdea.Value : 0);
+			if(score>3.3f)
 			{
-				idea = 3.3f;
+				score = 3.3f;
 			}
 			
-			if(idea<0)
+			if(score<0)
 			{
-				idea = 0;
+				score = 0;
 			}
 			
-			return idea;
+			return score;
 		}
 		
 		public int getCurrentIdeaTime()
@@ -1285,7 +1285,7 @@ public class GameStatusHackathons : MonoBehaviour
 		/// Returns the entry at the first threshold not below the hacker level. Past the last
 		/// threshold it returns the array's final entry.
 		/// </summary>
-		private int getValueDependsFromHackerLelev(ref int[] array)
+		private int getValueDependsOnHackerLevel(int[] array)
 		{
 			for (int i = 0; i < hackerLevel.Length ; i++)
 			{
@@ -1301,27 +1301,27 @@ public class GameStatusHackathons : MonoBehaviour
 
 		public int getHackerXpToNextLevel()
 		{
-			return getValueDependsFromHackerLelev(ref this.hackerXpToNextLevel);
+			return getValueDependsOnHackerLevel(hackerXpToNextLevel);
 		}
 
 		public int getPriceOfHack()
 		{
-			return getValueDependsFromHackerLelev(ref this.hackPrice);
+			return getValueDependsOnHackerLevel(hackPrice);
 		}
 
 		public int getHackLevel()
 		{
-			return getValueDependsFromHackerLelev(ref this.hackLevel);
+			return getValueDependsOnHackerLevel(hackLevel);
 		}
 
 		public int getHackPrize()
 		{
-			return getValueDependsFromHackerLelev(ref this.hackPrize);
+			return getValueDependsOnHackerLevel(hackPrize);
 		}
 		
 		private int getHardestProjectTime()
 		{
-			return getValueDependsFromHackerLelev(ref this.hardestProjectTime);
+			return getValueDependsOnHackerLevel(hardestProjectTime);
 		}
 		
 		/// <summary>
@@ -1331,9 +1331,9 @@ public class GameStatusHackathons : MonoBehaviour
 		public int getIdeaProjectTime(Idea a)
 		{
 			float hardestProjectTime = getHardestProjectTime();
-			float koeff = a.Complexity/100f;
+			float complexityFactor = a.Complexity/100f;
 			
-			float projectTime = hardestProjectTime*koeff;
+			float projectTime = hardestProjectTime*complexityFactor;
 			
 			if(projectTime<1)
 			{
@@ -1467,27 +1467,27 @@ public class GameStatusHackathons : MonoBehaviour
 		/// </summary>
 		public List<Idea> getIdeas()
 		{
-			List<Idea> categoryAdeas = new List<Idea>();
+			List<Idea> categoryIdeas = new List<Idea>();
 
 			foreach (var category in GameStatusHackathons.instance.currentHackathon.categoryObjects)
 			{
-				categoryAdeas.AddRange(category.ideaObjects);
+				categoryIdeas.AddRange(category.ideaObjects);
 			}
 
 			List<Idea> results = new List<Idea>();
-			List<Idea> ideasByLevel = getFilteredIdeas(categoryAdeas, getCurrentIdeasLevel());
+			List<Idea> ideasByLevel = getFilteredIdeas(categoryIdeas, getCurrentIdeasLevel());
 			if (ideasByLevel.Count < 3)
 			{
 				results.AddRange(ideasByLevel);
 				while (results.Count < 3)
 				{
-					int randomIndex = r.Next(categoryAdeas.Count);
-					if(categoryAdeas.Count>0 && 
-						randomIndex < categoryAdeas.Count && 
-						!results.Contains(categoryAdeas[randomIndex]))
+					int randomIndex = r.Next(categoryIdeas.Count);
+					if(categoryIdeas.Count>0 && 
+						randomIndex < categoryIdeas.Count && 
+						!results.Contains(categoryIdeas[randomIndex]))
 					{
-						results.Add(categoryAdeas[randomIndex]);
-						categoryAdeas.RemoveAt(randomIndex);
+						results.Add(categoryIdeas[randomIndex]);
+						categoryIdeas.RemoveAt(randomIndex);
 					}
 				}
 			}
