@@ -47,7 +47,7 @@ public class GameStatusExits : MonoBehaviour {
 		int baseGold = GameStatus.instance.isWebVersion ? 40 : GameStatus.instance.isPremium ? 150 : 15;
 		// The gold reward grows by 10 for each earlier sale, counting the one being priced.
 		// Example: premium with 2 past sales gives 150 + 3*10 = 180.
-		lastExtraGold = (int)(baseGold + ((exits.Count + (1)) * 10));
+		lastExtraGold = baseGold + (exits.Count + 1) * 10;
 		if(lastExtraGold > 999) {
 			lastExtraGold = 999;
 		}
@@ -60,7 +60,7 @@ public class GameStatusExits : MonoBehaviour {
 			extraCash = 1500000;
 		}
 		
-		return (double)lastAcquisitionCost;
+		return lastAcquisitionCost;
 	}
 	
 	public void makeAcquisition() {
@@ -260,9 +260,9 @@ public class GameStatusExits : MonoBehaviour {
 			}
 		}
 
-		var gsve = FileUtils.LoadAndDeserialize<GameStatusSave>(GAME_STATUS_SAVE_PATH);
-		if(gsve != null) {
-			PopulateFromSave(gsve);
+		var fileSave = FileUtils.LoadAndDeserialize<GameStatusSave>(GAME_STATUS_SAVE_PATH);
+		if(fileSave != null) {
+			PopulateFromSave(fileSave);
 			return true;
 		}
 		return false;

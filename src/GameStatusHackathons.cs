@@ -14,8 +14,7 @@ public class GameStatusHackathons : MonoBehaviour
 {
 	public bool hackathonInProgress;
 	/// <summary>
-	/// Seconds the pitch minigame lasts. determinePosition also uses it as the exclusive upper
-	/// bound of the 41..79 placement band.
+	/// Seconds the pitch minigame lasts.
 	/// </summary>
 	public const int timeToPitch = 80;
 	
@@ -216,7 +215,7 @@ public class GameStatusHackathons : MonoBehaviour
 		}
 		else if(resultScore>4)
 		{
-			resultPosition = r.Next(41, timeToPitch);
+			resultPosition = r.Next(41, 80);
 		}
 		else if(resultScore>3)
 		{
@@ -304,7 +303,7 @@ public class GameStatusHackathons : MonoBehaviour
 			
 			// resultPitch / 2 is integer division. Example: value 80, ideaXp 30, pitchXp 10, pitch
 			// 25 gives 80 + 30 + 10 + 12 = 132.
-			resultIdeaPower = currentIdea != null ? (long) (currentIdea.Value + ideaXp + pitchXp + resultPitch / 2) : 0;
+			resultIdeaPower = currentIdea != null ? currentIdea.Value + ideaXp + pitchXp + resultPitch / 2 : 0;
 			resultProjectPower = currentProject != null ? currentProject.qualityPerHour() : 0;
 			
 			resultPitchPower = resultPitch;
@@ -1260,9 +1259,9 @@ public class GameStatusHackathons : MonoBehaviour
 			
 			int resultTime = maxTime-(int)(timePerLevel*GameStatusHackathons.instance.hackerLevel);
 			
-			if(resultTime < 10)
+			if(resultTime < minTime)
 			{
-				resultTime = 10;
+				resultTime = minTime;
 			}
 			
 			return resultTime;
@@ -1436,7 +1435,7 @@ public class GameStatusHackathons : MonoBehaviour
 		/// <summary>
 		/// Levels 9 and 10 fall to the default band of 90..100.
 		/// </summary>
-		private List<Idea> getFilteredIdeas(System.Collections.IList ideas, int ideasLevel)
+		private List<Idea> getFilteredIdeas(List<Idea> ideas, int ideasLevel)
 		{
 			List<Idea> ret = new List<Idea>();
 			
